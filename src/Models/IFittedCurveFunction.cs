@@ -1,0 +1,7 @@
+namespace Qualero.LineGene.Models
+{
+    public interface IFittedCurveFunction
+    {
+        double GetY(double x);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Qualero.LineGene.Models
+{
+    public interface IFlrCurve
+    {
+        int BeginX { get; }
+        int Count();
+        IList<IFlrCurveData> Points();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Qualero.LineGene.Models
+{
+    public interface IFlrCurveData
+    {
+        double Y { get; set; }
+    }
+}

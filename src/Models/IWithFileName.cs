@@ -1,0 +1,7 @@
+namespace Qualero.LineGene.Models
+{
+    public interface IWithFileName
+    {
+        string FileName { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Qualero.LineGene.Models
+{
+    public enum RqAnalysisAlgorithm
+    {
+        DeltaDeltaCt,
+        StandardCurve
+    }
+}

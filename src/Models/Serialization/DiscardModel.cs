@@ -1,0 +1,9 @@
+using System;
+
+namespace Qualero.LineGene.Models.Serialization
+{
+    [Serializable]
+    internal class DiscardModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Qualero.LineGene.Models
+{
+    public enum UserPermissionManageType
+    {
+        GetPermissions = 'a',
+        DeletePermission = 'b',
+        AddPermission = 'c'
+    }
+}
