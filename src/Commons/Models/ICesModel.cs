@@ -10,7 +10,7 @@ namespace Qualero.LineGene.Models
 	/// 各个子程序模型接口
 	/// </summary>
 	public interface ICesModel<TSelf>
-		where TSelf : ICesModel<TSelf>
+		where TSelf : class
 	{
 		/// <summary>
 		/// 深度比较本实例与另一实例的内容（跟地址无关）。
@@ -29,7 +29,7 @@ namespace Qualero.LineGene.Models
 	/// <summary>
 	/// ICesModel相关静态帮助类
 	/// </summary>
-	public static class CesModelHelper
+	public static partial class CesModelHelper
 	{
 
 

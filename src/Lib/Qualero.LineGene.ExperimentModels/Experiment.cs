@@ -5,13 +5,8 @@ using System.Collections;
 using System.Runtime.Serialization;
 
 using Qualero.LineGene.Commons;
-using Qualero.FluorescentQuantitative.Algo;
-using Qualero.FluorescentQuantitative.Algo.AnaDataRels;
 using AppDebuger;
-using Qualero.FluorescentQuantitative.Algo.FlrData;
-using Qualero.Analysis;
 using System.Runtime.CompilerServices;
-using Qualero.LineGene.Models.Methods;
 
 namespace Qualero.LineGene.Models
 {

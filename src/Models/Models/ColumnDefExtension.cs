@@ -207,7 +207,7 @@ namespace Qualero.LineGene.Models
         /// </summary>
         /// <param name="c">颜色.</param>
         /// <returns>表示颜色的字符串.</returns>
-        public static string ToColorString(Color c)
+        public static string ToColorString(this Color c)
         {
             return string.Format("#{0}{1}{2}", c.R.ToString("X").PadLeft(2, '0'), c.G.ToString("X").PadLeft(2, '0'), c.B.ToString("X").PadLeft(2, '0'));
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Qualero.LineGene.Data;
 using System.Runtime.Serialization;
 
 namespace Qualero.LineGene.Models

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using Qualero.LineGene.Data;
 
 namespace Qualero.LineGene.Models
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Runtime.Serialization;
-using Qualero.LineGene.Data;
 using AppDebuger;
 
 namespace Qualero.LineGene.Models

@@ -1,5 +1,4 @@
 using System.Linq;
-using Qualero.LineGene.Data;
 
 namespace Qualero.LineGene.Models
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using Qualero.LineGene.Data;
 using AppDebuger;
 
 namespace Qualero.LineGene.Models

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using Qualero.LineGene.Data;
 
 namespace Qualero.LineGene.Models
 {
@@ -234,9 +233,9 @@ namespace Qualero.LineGene.Models
             this.CtSetting = info.GetValue<CtAnalysisSetting>("CtSetting");
             this.WcResults = info.GetValue<CtWcResultCollection>("WcResults");
             this.RqSetting = info.GetValue<RqAnalysisSetting>("RqSetting");
+            AssociateRelatedObjects(this);
             this.DetectorCount = Wells.SelectMany(x => x.FindAssayTasks(r => true).Select(y => y.Detector)).Distinct().Count();
             this.SampleCount = Wells.Where(x => x.SampleId != null).Select(x => x.SampleId).Distinct().Count();
-            AssociateRelatedObjects(this);
         }
 
         /// <summary>

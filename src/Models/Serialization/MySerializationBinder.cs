@@ -157,7 +157,7 @@ namespace Qualero.LineGene.Models.Serialization
         // 登记类型。
         public void RegistryType(Type type, String name)
         {
-            if (!(type is ISerializable))
+            if (!typeof(ISerializable).IsAssignableFrom(type))
             {
                 throw new Exception(String.Format("类型（{0}）没有实现ISerializable接口。", type));
             }

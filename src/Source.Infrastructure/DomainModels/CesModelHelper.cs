@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Qualero.LineGene.Models
 {
-    public static class CesModelHelper
+    public static partial class CesModelHelper
     {
 
         #region AreEqual

@@ -1,9 +1,0 @@
-namespace Qualero.LineGene.Models
-{
-    public interface IAppDebuger
-    {
-        void Out(string message);
-        void Out(string format, params object[] args);
-
-    }
-}
