@@ -235,6 +235,7 @@ namespace Qualero.LineGene.Models
                 _ctScResults = CesModelHelper.DeepClone(_ctScResults),
                 _standardResults = CesModelHelper.DeepClone(_standardResults),
                 _meltResult = CesModelHelper.DeepClone(_meltResult),
+                _HRMResult = CesModelHelper.DeepClone(_HRMResult),
                 _snpResult = CesModelHelper.DeepClone(_snpResult),
                 _rqResult = CesModelHelper.DeepClone(_rqResult),
                 _exCtWcResults = CesModelHelper.DeepClone(_exCtWcResults)
