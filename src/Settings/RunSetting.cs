@@ -100,6 +100,7 @@ namespace Qualero.LineGene.Models
                 this.ExtionBeginCycle == other.ExtionBeginCycle &&
                 this.ExtionTargetTemp == other.ExtionTargetTemp &&
                 this.IsDissociation == other.IsDissociation &&
+                this.IsContinueScan == other.IsContinueScan &&
                 this.LadderTemps.AreEqual(other.LadderTemps)
                 )
             {
@@ -233,7 +234,7 @@ namespace Qualero.LineGene.Models
         public bool SetLadderTemp(int index, double? value)
         {
             double o = this.GetLadderTemp(index) ?? NULL_LADDER_TEMP;
-            double n = (value ?? NULL_LADDER_TEMP);
+            double n = Convert.ToDouble((value ?? NULL_LADDER_TEMP).ToString("0.#"));
 
             if (o != n)
             {

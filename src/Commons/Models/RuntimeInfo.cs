@@ -89,6 +89,7 @@ namespace Qualero.LineGene.Models
 			this.LeaveRunSeconds = other.LeaveRunSeconds;
 			this.RunStepLeaveSeconds = other.RunStepLeaveSeconds;
 			this.CycleCount = other.CycleCount;
+            this.IsAutoGaining = other.IsAutoGaining;
             this.Temp4=other.Temp4;
             this.Temp5=other.Temp5;
             this.Temp6=other.Temp6;
@@ -149,8 +150,8 @@ namespace Qualero.LineGene.Models
 			sb.AppendFormat("LeaveRunSeconds={0}", this.LeaveRunSeconds).Append(",");
 			sb.AppendFormat("RunStepLeaveSeconds={0}", this.RunStepLeaveSeconds).Append(",");
             sb.AppendFormat("IsAutoGaining={0}", this.IsAutoGaining).Append(",");
-            sb.AppendFormat("Temp4={0}", this.Temp4);
-            sb.AppendFormat("Temp5={0}", this.Temp5);
+            sb.AppendFormat("Temp4={0}", this.Temp4).Append(",");
+            sb.AppendFormat("Temp5={0}", this.Temp5).Append(",");
             sb.AppendFormat("Temp6={0}", this.Temp6);
 			return sb.ToString();
 		}
