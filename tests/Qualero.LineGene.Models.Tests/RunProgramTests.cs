@@ -10,30 +10,11 @@ namespace Qualero.LineGene.Models.Tests
     /// </summary>
     public class RunProgramTests
     {
-        /// <summary>
-        /// 保温（95℃）、40个循环（95℃、60℃扫描）、熔解（60℃、95℃扫描）三个阶段的程序。
-        /// </summary>
-        private static RunProgram CreateProgram()
-        {
-            var program = new RunProgram { CoverTemp = 100, TubeVolume = 25 };
-            var hold = new RunStage(RunStageType.Holding);
-            hold.Steps.Add(new RunStep { TargetTemp = 95, HoldingSeconds = 120, RampRate = 4 });
-            var cycle = new RunStage(RunStageType.Cycle) { CycleCount = 40 };
-            cycle.Steps.Add(new RunStep { TargetTemp = 95, HoldingSeconds = 15, RampRate = 4 });
-            cycle.Steps.Add(new RunStep { TargetTemp = 60, HoldingSeconds = 30, RampRate = 3, IsScan = true });
-            var melt = new RunStage(RunStageType.Melting);
-            melt.Steps.Add(new RunStep { TargetTemp = 60, HoldingSeconds = 60, RampRate = 4 });
-            melt.Steps.Add(new RunStep { TargetTemp = 95, RampRate = 0.05, IsScan = true, IsContinueScan = true });
-            program.Stages.Add(hold);
-            program.Stages.Add(cycle);
-            program.Stages.Add(melt);
-            return program;
-        }
-
         [Fact]
         public void ProgramWithHoldCycleAndMeltStagesAnswersItsQueries()
         {
-            var program = CreateProgram();
+            // 保温（95℃）、40个循环（95℃、60℃扫描）、熔解（60℃、95℃扫描）三个阶段
+            var program = TestExperiments.Create().Program;
             var cycle = program.Stages[1];
             var meltScan = program.Stages[2].Steps[1];
 
@@ -65,8 +46,9 @@ namespace Qualero.LineGene.Models.Tests
         [Fact]
         public void CopiedAndLoadedProgramsKeepEveryStepSettingAndStageLink()
         {
-            var program = CreateProgram();
+            var program = TestExperiments.Create().Program;
             program.IsTubeMode = true;
+            program.Stages[2].Steps[1].IsContinueScan = true;
             var loaded = SerializationHelper.DeepClone(program);
 
             Assert.True(loaded.AreEqual(program));
