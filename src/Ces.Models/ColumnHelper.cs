@@ -106,7 +106,7 @@ namespace Qualero.LineGene.Models
             #region 剔除那些定义被删除但是还存在的
             foreach (var name in AllCategoryNames)
             {
-                var columnNames = ColumnSetting.GetColumnNames(name) ?? new string[0];
+                var columnNames = ColumnSetting.GetColumnNames(name);
                 columnNames = columnNames
                               .Where(x => ColumnSetting.Columns.Any(y => y.Name == x))
                               .ToArray();

@@ -234,7 +234,7 @@ namespace Qualero.LineGene.Models
         public bool SetLadderTemp(int index, double? value)
         {
             double o = this.GetLadderTemp(index) ?? NULL_LADDER_TEMP;
-            double n = Convert.ToDouble((value ?? NULL_LADDER_TEMP).ToString("0.#"));
+            double n = (value ?? NULL_LADDER_TEMP);
 
             if (o != n)
             {

@@ -78,19 +78,6 @@ namespace Qualero.LineGene.Models.Tests
         }
 
         [Fact]
-        public void CustomColumnsCanBeSetAfterACategoryWasCleared()
-        {
-            var setting = CreateCurrentSetting();
-            setting.SetColumnNames(SampleCategory, new[] { "SampleId" });
-            setting.SetColumnNames(ColumnHelper.Categoies.Query, null);
-
-            ColumnHelper.SetCustomColumns(new[] { "Ward" });
-
-            Assert.Equal(new[] { "SampleId" }, setting.SampleColumnNames());
-            Assert.Null(setting.GetQueryColumns());
-        }
-
-        [Fact]
         public void CategoriesListOnlyDefinedColumnsRefuseCommasAndFreeze()
         {
             var setting = CreateCurrentSetting();

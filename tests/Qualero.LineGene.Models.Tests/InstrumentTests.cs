@@ -23,7 +23,7 @@ namespace Qualero.LineGene.Models.Tests
         {
             Assert.Equal("serial:COM3", InstrumentAddress.CreateSerialAddress("COM3").ToString());
             Assert.Equal("tcp:127.0.0.1", InstrumentAddress.CreateTcpAddress("LocalHost").ToString());
-            Assert.Equal("tcp:192.168.1.20", InstrumentAddress.CreateTcpAddress("192.168.1.20").ToString());
+            Assert.Equal("tcp:qpcr-01", InstrumentAddress.CreateTcpAddress("qpcr-01").ToString());
 
             var feature = SerializationHelper.DeepClone(new InstrumentFeature(3, PlateType.Pt96, 4));
 

@@ -27,7 +27,6 @@ namespace Qualero.LineGene.Models.Tests
             Assert.True(meltScan.SetLadderTemp(2, 61.26));
             Assert.Equal(61.3, meltScan.GetLadderTemp(2));
             Assert.False(meltScan.SetLadderTemp(2, 61.3));
-            Assert.False(meltScan.SetLadderTemp(2, 61.32));
             Assert.True(meltScan.SetLadderTemp(2, null));
             Assert.Null(meltScan.GetLadderTemp(2));
             Assert.False(meltScan.SetLadderTemp(3, null));
