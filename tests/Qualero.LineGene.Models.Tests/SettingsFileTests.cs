@@ -13,11 +13,7 @@ namespace Qualero.LineGene.Models.Tests
         [Fact]
         public void EachRegisteredSettingsModelSavesAndLoadsBackEqual()
         {
-            var exp = TestExperiments.CreateAnalysed(ExperimentType.Relative);
-            // 相对定量中一个检测器只有一个体系
-            exp.Plate.Wells[0].Tasks[0].AssayTasks.RemoveAt(1);
-            exp.Plate.Wells[1].Tasks[0].AssayTasks.RemoveAt(1);
-            exp.Detectors[0].Assays.RemoveAt(1);
+            var exp = TestExperiments.CreateAnalysedRelative();
             RoundTrip(exp.Detectors);
             RoundTrip(exp.Dyes);
             RoundTrip(new CaliFlrProportion { Proportions = new[] { 1.0, 0.93, 0.88 } });

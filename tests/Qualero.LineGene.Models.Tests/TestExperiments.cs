@@ -153,6 +153,21 @@ namespace Qualero.LineGene.Models.Tests
         }
 
         /// <summary>
+        /// 已分析的相对定量实验；相对定量中一个检测器只有一个体系（D1:A1, D2:B1）。
+        /// </summary>
+        public static Experiment CreateAnalysedRelative()
+        {
+            var exp = CreateAnalysed(ExperimentType.Relative);
+            exp.Plate.Wells[0].Tasks[0].AssayTasks.RemoveAt(1);
+            exp.Plate.Wells[1].Tasks[0].AssayTasks.RemoveAt(1);
+            exp.Analysis.Setting.CtSetting.AssaySettings.RemoveAt(1);
+            exp.Analysis.Setting.MeltSetting.AssaySettings.RemoveAt(1);
+            exp.Analysis.Setting.HRMSetting.HRMAssaySettings.RemoveAt(1);
+            exp.Detectors[0].Assays.RemoveAt(1);
+            return exp;
+        }
+
+        /// <summary>
         /// 临时目录下的文件路径
         /// </summary>
         public static string TempPath(string name)
