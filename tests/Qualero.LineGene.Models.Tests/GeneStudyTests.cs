@@ -15,7 +15,8 @@ namespace Qualero.LineGene.Models.Tests
         {
             var exp = TestExperiments.CreateAnalysedRelative();
 
-            var study = new StudyExperiment(exp, "/data/exp.pcr");
+            StudyExperiment study = null;
+            UiLanguage.Run("en-US", () => study = new StudyExperiment(exp, "/data/exp.pcr"));
 
             Assert.Equal("Test", study.ExperimentName);
             Assert.Equal("/data/exp.pcr", study.FilePath);
