@@ -28,10 +28,6 @@ namespace Qualero.LineGene.Models
                 }
                 return _detectorName;
             }
-            set
-            {
-                _detectorName = value;
-            }
         }
 
         /// <summary>
@@ -47,10 +43,6 @@ namespace Qualero.LineGene.Models
                 }
                 return _channelIndex;
             }
-            set
-            {
-                _channelIndex = value;
-            }
         }
 
         /// <summary>
@@ -65,10 +57,6 @@ namespace Qualero.LineGene.Models
                     return Assay.Name;
                 }
                 return _assayName;
-            }
-            set
-            {
-                _assayName = value;
             }
         }
 
