@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Qualero.LineGene.Models;
+using Qualero.LineGene.Models.Serialization;
 using Xunit;
 
 namespace Qualero.LineGene.Models.Tests
@@ -42,6 +43,20 @@ namespace Qualero.LineGene.Models.Tests
             {
                 Assert.Equal(typeof(Experiment), ModelFileHelper.DetectModelType(stream));
             }
+        }
+
+        [Fact]
+        public void RunButUnanalysedExperimentEqualsItsCopiesAndItsFile()
+        {
+            var exp = TestExperiments.Create();
+            exp.RunState = RunStatus.Completed;
+            TestExperiments.AddRawData(exp, 1, 20);
+            var file = ModelFileHelper.CreateModelFile<Experiment>(TestExperiments.TempPath("run.pcr"));
+            file.Save(exp);
+
+            Assert.True(exp.DeepClone().AreEqual(exp));
+            Assert.True(SerializationHelper.Deserialize<Experiment>(SerializationHelper.Serialize(exp)).AreEqual(exp));
+            Assert.True(file.Load().AreEqual(exp));
         }
 
         [Fact]

@@ -512,7 +512,7 @@ namespace Qualero.LineGene.Models
                     }
                 }
             }
-            if (exper.HasQuanResult() && exper.Analysis.Setting != null)
+            if (exper.HasQuanResult() && exper._analysis?.Setting != null)
             {
                 foreach (CtAssayAnalysisSetting ctAssaySetting in exper.Analysis.Setting.CtSetting.AssaySettings)
                 {
@@ -527,7 +527,7 @@ namespace Qualero.LineGene.Models
                     }
                 }
             }
-            if (exper.HasMeltResult() && exper.Analysis.Setting != null && exper.Analysis.Setting.MeltSetting.AssaySettings != null)
+            if (exper.HasMeltResult() && exper._analysis?.Setting != null && exper.Analysis.Setting.MeltSetting.AssaySettings != null)
             {
                 foreach (MeltAssayAnalysisSetting assaySetting in exper.Analysis.Setting.MeltSetting.AssaySettings)
                 {
@@ -542,7 +542,7 @@ namespace Qualero.LineGene.Models
                     }
                 }
             }
-            if (exper.HasMeltResult() && exper.Analysis.Setting != null && exper.Analysis.Setting.HRMSetting.HRMAssaySettings != null)
+            if (exper.HasMeltResult() && exper._analysis?.Setting != null && exper.Analysis.Setting.HRMSetting.HRMAssaySettings != null)
             {
                 foreach (HRMAssayAnalysisSetting assaySetting in exper.Analysis.Setting.HRMSetting.HRMAssaySettings)
                 {
