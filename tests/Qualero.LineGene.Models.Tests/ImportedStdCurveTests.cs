@@ -100,7 +100,9 @@ namespace Qualero.LineGene.Models.Tests
             Assert.Same(oldUsed[0], oldUsed.Find("D2", 0));
 
             var stream = new MemoryStream();
-            new BinaryFormatter { Binder = new OldBinder() }.Serialize(stream, new OldSetting { Curves = oldCurves, Used = oldUsed });
+            var schemaOne = new SurrogateSelector();
+            schemaOne.AddSurrogate(typeof(Old.ImportedStdCurveItem), new StreamingContext(StreamingContextStates.All), new SchemaOneItem());
+            new BinaryFormatter { Binder = new OldBinder(), SurrogateSelector = schemaOne }.Serialize(stream, new OldSetting { Curves = oldCurves, Used = oldUsed });
             stream.Position = 0;
             var loaded = (ImportedStdCurveSetting)SerializationHelper.CreateFormatter(typeof(ImportedStdCurveSetting)).Deserialize(stream);
 
@@ -110,6 +112,7 @@ namespace Qualero.LineGene.Models.Tests
             Assert.Equal(1000, loaded.ImportedAssays[0].Curves[1].Concentration);
             Assert.Equal((short)2, loaded.UsedAssays.Single().ImportedAssayId);
             Assert.Same(loaded.ImportedAssays[1].Curves[0], loaded.GetImportedStdCurve(0));
+            Assert.All(loaded.ImportedAssays.SelectMany(x => x.Curves), x => Assert.Equal((3, 15), (x.BaselineStart, x.BaselineEnd)));
         }
 
         /// <summary>
@@ -120,6 +123,29 @@ namespace Qualero.LineGene.Models.Tests
             public override void BindToName(Type serializedType, out string assemblyName, out string typeName)
             {
                 base.BindToName(serializedType == typeof(OldSetting) ? typeof(ImportedStdCurveSetting) : serializedType, out assemblyName, out typeName);
+            }
+        }
+
+        /// <summary>
+        /// 以第1版格式（无基线字段）写出旧的 ImportedStdCurveItem
+        /// </summary>
+        private class SchemaOneItem : ISerializationSurrogate
+        {
+            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+            {
+                var item = (Old.ImportedStdCurveItem)obj;
+                info.AddValue("schema", 1);
+                info.AddValue("DetectorName", item.DetectorName);
+                info.AddValue("DyeName", item.DyeName);
+                info.AddValue("AssayName", item.AssayName);
+                info.AddValue("Index", item.Index);
+                info.AddValue("Concentration", item.Concentration);
+                info.AddValue("Intensities", item.Intensities);
+            }
+
+            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+            {
+                throw new NotSupportedException();
             }
         }
 

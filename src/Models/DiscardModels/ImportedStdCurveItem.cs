@@ -71,6 +71,11 @@ namespace Qualero.LineGene.Models.DiscardModels
                 BaselineStart = info.GetInt16("BaselineStart");
                 BaselineEnd = info.GetInt16("BaselineEnd");
             }
+            else
+            {
+                BaselineStart = 3;
+                BaselineEnd = 15;
+            }
             if (schema > 2)
             {
                 BaselineGradient = info.GetDouble("BaselineGradient");
