@@ -20,6 +20,7 @@ namespace Qualero.LineGene.Models
                 return new string[] {
                     Categoies.Sample,
                     Categoies.AbsoluteReport,
+                    Categoies.HRMReport,
                     Categoies.SnpReport,
                     Categoies.Query,
                     Categoies.QueryCond,

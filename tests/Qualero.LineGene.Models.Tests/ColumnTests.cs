@@ -41,6 +41,7 @@ namespace Qualero.LineGene.Models.Tests
                 ColumnHelper.SetCustomColumns(new[] { "Ward", "Bed", "Doctor" });
                 setting.SetColumnNames(SampleCategory, new[] { "SampleId", "Item02", "Item00" });
                 setting.SetColumnNames(ColumnHelper.Categoies.Query, new[] { "Item02" });
+                setting.SetColumnNames(ColumnHelper.Categoies.HRMReport, new[] { "SampleId", "Item02" });
 
                 ColumnHelper.SetCustomColumns(new[] { "Ward", "Bed" });
 
@@ -48,6 +49,7 @@ namespace Qualero.LineGene.Models.Tests
                     ColumnHelper.AllColumns.Select(c => c.Name));
                 Assert.Equal(new[] { "SampleId", "Item00" }, setting.SampleColumnNames());
                 Assert.Empty(setting.QueryColumnNames());
+                Assert.Equal(new[] { "SampleId" }, setting.GetColumnNames(ColumnHelper.Categoies.HRMReport));
                 var ward = setting.GetSampleColumns().Last();
                 Assert.Equal("Ward", ward.GetLocalizedName());
                 Assert.True(ward.IsCustom() && ward.IsOptional(SampleCategory) && !ward.IsRequired(SampleCategory));
