@@ -27,7 +27,7 @@ namespace Qualero.LineGene.Models.Tests
             return new InstrumentState
             {
                 IsConnected = true, ConnectedAddress = InstrumentAddress.CreateSerialAddress("COM3"), HasRunMinutes = 90, SerialNo = "SN-9",
-                PMT = new PMTInfoCollection { new PMTInfo { SerialNo = "PMT-1", Sensitivity = 0.85 } },
+                PMT = new PMTInfoCollection { new PMTInfo { SerialNo = "PMT-1", Sensitivity = 0.29 } },
                 IsBusy = true, InstFeature = new InstrumentFeature(3, PlateType.Pt96, 4),
             };
         }
@@ -68,6 +68,7 @@ namespace Qualero.LineGene.Models.Tests
             other.Password = "changed";
             Assert.False(other.AreEqual(user));
             Assert.False(new ChangePasswordSet { User = other }.AreEqual(new ChangePasswordSet { User = user }));
+            Assert.False(new TemplateInfo { PlateType = 48 }.AreEqual(new TemplateInfo { PlateType = 96 }));
         }
 
         [Fact]

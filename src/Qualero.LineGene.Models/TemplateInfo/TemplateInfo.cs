@@ -146,6 +146,11 @@ namespace Qualero.LineGene.Models
                 return false;
             }
 
+            if (PlateType != other.PlateType)
+            {
+                return false;
+            }
+
             return true;
         }
 

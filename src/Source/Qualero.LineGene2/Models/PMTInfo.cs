@@ -91,7 +91,7 @@ namespace Qualero.LineGene.Models
         {
             info.AddValue("schema", schema);
             info.AddValue("SerialNo", this.SerialNo);
-            info.AddValue("Sensitivity", (int)(this.Sensitivity * 100));
+            info.AddValue("Sensitivity", (int)Math.Round(this.Sensitivity * 100));
         }
     }
 }
