@@ -1,6 +1,3 @@
-using System.Diagnostics;
-using System.Runtime.CompilerServices;
-
 namespace Qualero.LineGene.Commons.Log
 {
     /// <summary>
@@ -8,10 +5,6 @@ namespace Qualero.LineGene.Commons.Log
     /// </summary>
     public interface ILogger
     {
-        /// <summary>
-        /// 记录器名称（所属类的全名）
-        /// </summary>
-        string Name { get; }
     }
 
     /// <summary>
@@ -20,22 +13,15 @@ namespace Qualero.LineGene.Commons.Log
     public static class LogManager
     {
         /// <summary>
-        /// 获取以调用者所在类命名的日志记录器
+        /// 获取调用者所在类的日志记录器
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static ILogger GetCurrentClassLogger()
         {
-            return new Logger(new StackFrame(1, false).GetMethod().DeclaringType.FullName);
+            return new Logger();
         }
 
         private class Logger : ILogger
         {
-            public Logger(string name)
-            {
-                Name = name;
-            }
-
-            public string Name { get; private set; }
         }
     }
 }
