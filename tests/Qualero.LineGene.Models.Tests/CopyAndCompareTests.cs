@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using Qualero.LineGene.Models;
 using Qualero.LineGene.Models.Serialization;
 using Xunit;
@@ -46,6 +48,24 @@ namespace Qualero.LineGene.Models.Tests
         }
 
         [Fact]
+        public void ChangedCopiesOfMeltSettingsAndAnalysisResultsAreUnequal()
+        {
+            var analysis = TestExperiments.CreateAnalysed().Analysis;
+            var meltSettings = analysis.Setting.MeltSetting.AssaySettings.DeepClone();
+            meltSettings[0].MinTm = 60;
+            Assert.False(meltSettings.AreEqual(analysis.Setting.MeltSetting.AssaySettings));
+
+            Assert.True(analysis.Result.DeepClone().AreEqual(analysis.Result));
+            var changes = new Action<AnalysisResult>[] { x => x.HRMResult.Clear(), x => x.RqResult.Clear() };
+            foreach (var change in changes)
+            {
+                var copy = analysis.Result.DeepClone();
+                change(copy);
+                Assert.False(copy.AreEqual(analysis.Result));
+            }
+        }
+
+        [Fact]
         public void CesModelHelperNullEmptyAndReferenceRules()
         {
             var dyes = TestExperiments.Create().Dyes;
@@ -81,6 +101,9 @@ namespace Qualero.LineGene.Models.Tests
 
             Assert.True(SerializationHelper.DeepClone(exp).AreEqual(exp));
             Assert.True(SerializationHelper.Deserialize<Experiment>(SerializationHelper.Serialize(exp)).AreEqual(exp));
+            var written = new MemoryStream();
+            new BinaryFormatter().Serialize(written, exp);
+            Assert.Equal(written.ToArray(), SerializationHelper.Serialize(exp));
         }
 
         [Fact]
@@ -102,7 +125,7 @@ namespace Qualero.LineGene.Models.Tests
         }
 
         /// <summary>
-        /// 从根对象可达的所有本程序集模型对象（按引用）
+        /// 从根对象可达的所有本程序集模型对象及非空数据数组（按引用）
         /// </summary>
         private static HashSet<object> ModelObjects(object root)
         {
@@ -116,7 +139,7 @@ namespace Qualero.LineGene.Models.Tests
                 {
                     continue;
                 }
-                if (!(o is Array) && o.GetType().Assembly == typeof(Experiment).Assembly)
+                if (o is double[] { Length: > 0 } || (!(o is Array) && o.GetType().Assembly == typeof(Experiment).Assembly))
                 {
                     models.Add(o);
                 }

@@ -134,7 +134,7 @@ namespace Qualero.LineGene.Models.Tests
             result.ScResults.Add(new CtScResult(ConcentrationHelper.Format(1e3), a1, AssayTaskType.Standard) { CtMean = 22 });
             result.StandardResults.Add(new StandardCurveResult(a1) { Slop = -3.3, Intercept = 38 });
             var melt = new MeltAssayResult("D1", 0);
-            melt.WcResults.Add(new MeltWcResult(0, 0) { Peaks = new[] { new MeltPeakInfo { Temp = 82.5, Derivative = 1.2 } }, ValidPeakCount = 1 });
+            melt.WcResults.Add(new MeltWcResult(0, 0) { Intensities = new double[] { 9, 5, 1 }, Derivatives = new double[] { 2, 4, 2 }, Peaks = new[] { new MeltPeakInfo { Temp = 82.5, Derivative = 1.2 } }, ValidPeakCount = 1 });
             result.MeltResult.AssayResults.Add(melt);
             var hrm = new HRMAssayResult("D1", 0, 0.1);
             hrm.HRMWcResults.Add(new HRMWcResult(0, "D1", 0) { AlignedData = new double[] { 1, 0.5 }, Genotype = SnpGenotype.Heterozygote });

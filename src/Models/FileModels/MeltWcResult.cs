@@ -59,6 +59,8 @@ namespace Qualero.LineGene.Models
             {
                result.Peaks = this.Peaks.Select(x => x.DeepClone()).ToArray();
             }
+            result.Intensities = this.Intensities.DeepClone();
+            result.Derivatives = this.Derivatives.DeepClone();
 
             return result;
         }

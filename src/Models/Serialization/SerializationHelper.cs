@@ -43,7 +43,7 @@ namespace Qualero.LineGene.Models.Serialization
                 var formatter = new BinaryFormatter();
                 formatter.Serialize(stream, obj);
                 stream.Seek(0, SeekOrigin.Begin);
-                return stream.GetBuffer();
+                return stream.ToArray();
             }
         }
 

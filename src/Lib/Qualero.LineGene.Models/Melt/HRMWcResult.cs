@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.Serialization;
+using Qualero.LineGene.Commons;
 
 namespace Qualero.LineGene.Models
 {
@@ -88,7 +89,11 @@ namespace Qualero.LineGene.Models
 
         public HRMWcResult DeepClone()
         {
-            return (HRMWcResult)this.MemberwiseClone();
+            var result = (HRMWcResult)this.MemberwiseClone();
+            result.AlignedData = this.AlignedData.DeepClone();
+            result.DifferenceData = this.DifferenceData.DeepClone();
+            result.TempData = this.TempData.DeepClone();
+            return result;
         }
 
 

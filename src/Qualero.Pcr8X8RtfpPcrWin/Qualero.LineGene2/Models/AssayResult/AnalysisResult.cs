@@ -220,6 +220,14 @@ namespace Qualero.LineGene.Models
             {
                 return false;
             }
+            if (!CesModelHelper.AreEqual(_HRMResult, other._HRMResult, true))
+            {
+                return false;
+            }
+            if (!CesModelHelper.AreEqual(_rqResult, other._rqResult, true))
+            {
+                return false;
+            }
             return true;
         }
 

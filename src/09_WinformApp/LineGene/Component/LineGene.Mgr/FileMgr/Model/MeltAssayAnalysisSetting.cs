@@ -143,7 +143,8 @@ namespace Qualero.LineGene.Models
             }
             if (Used)
             {
-                if (PeakSpace != other.PeakSpace || PeakCloseFactor != other.PeakCloseFactor)
+                if (MinWidth != other.MinWidth || MinTm != other.MinTm
+                    || MaxWidth != other.MaxWidth || PeakSpace != other.PeakSpace || PeakCloseFactor != other.PeakCloseFactor)
                     return false;
             }
             else
