@@ -93,14 +93,28 @@ namespace Qualero.LineGene.Models.Tests
             Assert.True(loadedQuery.isDeleted);
             Assert.Equal("like", loadedQuery.queryConds[0].Operator);
             Assert.Equal("HBV", loadedQuery.queryConds[0].Value);
+            Assert.True(loadedQuery.AreEqual(query));
+            var queryCopy = query.DeepClone();
+            queryCopy.queryConds.Add(new QueryCond { Name = "Deleted", Operator = "=", Value = 0 });
+            Assert.False(queryCopy.AreEqual(query));
 
             var exp = TestExperiments.CreateAnalysed();
-            var start = RoundTrip(new StartRunUpperNeedInfo { Exper = exp, IsAlarmEnabled = true, AlarmSeconds = 30, GainZoom = 1.21, MaxGain = 20 });
+            var startInfo = new StartRunUpperNeedInfo { Exper = exp, IsAlarmEnabled = true, AlarmSeconds = 30, GainZoom = 1.21, MaxGain = 20 };
+            var start = RoundTrip(startInfo);
             Assert.True(start.Exper.AreEqual(exp));
             Assert.Equal(1.21, start.GainZoom);
-            var saved = RoundTrip(new SaveExperResult { Exper = exp, FailPath = "/tmp/failed.pcr" });
+            var saveResult = new SaveExperResult { Exper = exp, FailPath = "/tmp/failed.pcr" };
+            var saved = RoundTrip(saveResult);
             Assert.True(saved.Exper.AreEqual(exp));
             Assert.Equal("/tmp/failed.pcr", saved.FailPath);
+
+            // 副本的实验改动不影响原消息
+            var startCopy = startInfo.DeepClone();
+            startCopy.Exper.Samples[0].SampleName = "changed";
+            Assert.False(startCopy.AreEqual(startInfo));
+            var savedCopy = saveResult.DeepClone();
+            savedCopy.Exper.Samples[0].SampleName = "changed";
+            Assert.False(savedCopy.AreEqual(saveResult));
         }
     }
 }

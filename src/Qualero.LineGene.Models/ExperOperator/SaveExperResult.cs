@@ -37,7 +37,9 @@ namespace Qualero.LineGene.Models
         /// <returns></returns>
         public SaveExperResult DeepClone()
         {
-            return (SaveExperResult)MemberwiseClone();
+            var clone = (SaveExperResult)MemberwiseClone();
+            clone.Exper = CesModelHelper.DeepClone(Exper);
+            return clone;
         }
 
         /// <summary>
@@ -50,7 +52,7 @@ namespace Qualero.LineGene.Models
                 return false;
             }
 
-            if (Exper != other.Exper)
+            if (!CesModelHelper.AreEqual(Exper, other.Exper))
             {
                 return false;
             }

@@ -71,7 +71,9 @@ namespace Qualero.LineGene.Models
         /// <returns></returns>
         public StartRunUpperNeedInfo DeepClone()
         {
-            return (StartRunUpperNeedInfo)MemberwiseClone();
+            var clone = (StartRunUpperNeedInfo)MemberwiseClone();
+            clone.Exper = CesModelHelper.DeepClone(Exper);
+            return clone;
         }
 
         /// <summary>
@@ -84,7 +86,7 @@ namespace Qualero.LineGene.Models
                 return false;
             }
 
-            if (Exper != other.Exper)
+            if (!CesModelHelper.AreEqual(Exper, other.Exper))
             {
                 return false;
             }

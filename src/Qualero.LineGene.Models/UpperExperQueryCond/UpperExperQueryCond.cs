@@ -37,7 +37,9 @@ namespace Qualero.LineGene.Models
         /// <returns></returns>
         public UpperExperQueryCond DeepClone()
         {
-            return (UpperExperQueryCond)MemberwiseClone();
+            var clone = (UpperExperQueryCond)MemberwiseClone();
+            clone.queryConds = queryConds?.ConvertAll(x => CesModelHelper.DeepClone(x));
+            return clone;
         }
 
         /// <summary>
@@ -59,7 +61,17 @@ namespace Qualero.LineGene.Models
 
             if (queryConds != other.queryConds)
             {
-                return false;
+                if (queryConds == null || other.queryConds == null || queryConds.Count != other.queryConds.Count)
+                {
+                    return false;
+                }
+                for (int i = 0; i < queryConds.Count; i++)
+                {
+                    if (!queryConds[i].AreEqual(other.queryConds[i]))
+                    {
+                        return false;
+                    }
+                }
             }
 
             return true;

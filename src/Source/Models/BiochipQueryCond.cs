@@ -66,7 +66,7 @@ namespace Qualero.LineGene.Models
                 return false;
             }
 
-            if (Value != other.Value)
+            if (!Equals(Value, other.Value))
             {
                 return false;
             }
