@@ -20,7 +20,7 @@ namespace Qualero.LineGene.Models
 
         protected override void InsertItem(int index, AssayTask item)
         {
-            if (this.Count > 0 && item.Assay != null &&
+            if (this.Count > 0 && item.Assay != null && this[0].Assay != null &&
                     this[0].Assay.Detector != item.Assay.Detector)
             {
                 throw new Exception("Only can add assay belong to same detector.");
@@ -29,7 +29,7 @@ namespace Qualero.LineGene.Models
             {
                 for (var i = 0; i < this.Count; i++)
                 {
-                    if (item.Assay.Dye.Channel < this[i].Assay.Dye.Channel)
+                    if (this[i].Assay?.Dye != null && item.Assay.Dye.Channel < this[i].Assay.Dye.Channel)
                     {
                         base.InsertItem(i, item);
                         return;
@@ -41,7 +41,7 @@ namespace Qualero.LineGene.Models
 
         protected override void SetItem(int index, AssayTask item)
         {
-            if (this.Count > 1 && item.Assay != null &&
+            if (this.Count > 1 && item.Assay != null && this[0].Assay != null &&
                     this[0].Assay.Detector != item.Assay.Detector)
             {
                 throw new Exception("Only can add assay belong to same detector.");

@@ -1,5 +1,6 @@
 using System.Linq;
 using Qualero.LineGene.Models;
+using Qualero.LineGene.Models.Serialization;
 using Xunit;
 
 namespace Qualero.LineGene.Models.Tests
@@ -97,6 +98,19 @@ namespace Qualero.LineGene.Models.Tests
 
             Assert.Equal(new byte[] { 0, 1 }, task.UsedChannels);
             Assert.Throws<System.Exception>(() => task.AddAssayTask(exp.Detectors[1].Assays[0], AssayTaskType.Unknown));
+
+            // 读回而尚未关联体系的任务，以及尚未选定染料的体系，都可再加入有染料的体系
+            var vicOnly = new DetectorTask();
+            vicOnly.AddAssayTask(d1.Assays[1], AssayTaskType.Unknown);
+            var loaded = SerializationHelper.DeepClone(vicOnly);
+            loaded.AddAssayTask(d1.Assays[0], AssayTaskType.Unknown);
+            Assert.Equal(2, loaded.AssayTasks.Count);
+            var draft = new Detector { Name = "D3" };
+            draft.Assays.Add(new Assay { Name = "C1" });
+            draft.Assays.Add(new Assay { Name = "C2", Dye = exp.Dyes[0] });
+            var draftTask = new DetectorTask();
+            draftTask.AddAssayTask(draft, AssayTaskType.Unknown);
+            Assert.Equal(2, draftTask.AssayTasks.Count);
         }
     }
 }
