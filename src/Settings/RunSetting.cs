@@ -41,10 +41,10 @@ namespace Qualero.LineGene.Models
             {
                 if(Stage.StageType == RunStageType.Melting && this.IsScan)
                 {
-                    return false;
+                    return true;
                 }
 
-                return true;
+                return false;
             }
         }
 

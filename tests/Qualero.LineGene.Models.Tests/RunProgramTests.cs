@@ -22,6 +22,7 @@ namespace Qualero.LineGene.Models.Tests
             Assert.Equal(new[] { 0, 1 }, new[] { 0, 1 }.Select(cycle.GetScanIndex));
             Assert.Equal(new[] { 4, 4, 0.2 }, new[] { program.Stages[0].Steps[0], cycle.Steps[1], meltScan }.Select(s => s.MaxRate));
             Assert.Equal(new[] { 0.1, 0.1, 0.02 }, new[] { program.Stages[0].Steps[0], cycle.Steps[1], meltScan }.Select(s => s.MinRate));
+            Assert.Equal(new[] { false, false, false, true }, new[] { program.Stages[0].Steps[0], cycle.Steps[1], program.Stages[2].Steps[0], meltScan }.Select(s => s.IsMeltScanStep));
 
             Assert.Null(meltScan.GetLadderTemp(2));
             Assert.True(meltScan.SetLadderTemp(2, 61.26));
