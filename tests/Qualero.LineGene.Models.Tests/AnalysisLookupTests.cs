@@ -1,6 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Qualero.LineGene.Models;
+using Qualero.LineGene.Models.Serialization;
 using Xunit;
 
 namespace Qualero.LineGene.Models.Tests
@@ -136,6 +140,42 @@ namespace Qualero.LineGene.Models.Tests
             stdCurve.ImportedSetting.ExperimentName = "old";
             stdCurve.ClearImportedSetting();
             Assert.Null(stdCurve.ImportedSetting.ExperimentName);
+        }
+
+        [Fact]
+        public void MeltResultSavedInTheFirstFormLoadsWithTheThresholdUnset()
+        {
+            var melt = new MeltAssayResult("D1", 0);
+            var stream = new MemoryStream();
+            var schemaOne = new SurrogateSelector();
+            schemaOne.AddSurrogate(typeof(MeltAssayResult), new StreamingContext(StreamingContextStates.All), new SchemaOneMeltResult());
+            new BinaryFormatter { Binder = SerializationHelper.Binder, SurrogateSelector = schemaOne }.Serialize(stream, melt);
+            stream.Position = 0;
+
+            var loaded = (MeltAssayResult)SerializationHelper.CreateFormatter(typeof(MeltAssayResult)).Deserialize(stream);
+
+            Assert.True(loaded.AreEqual(melt));
+            Assert.Equal(-1, loaded.PeakThreshold);
+        }
+
+        /// <summary>
+        /// 以第1版格式（无峰阈值字段）写出 MeltAssayResult
+        /// </summary>
+        private class SchemaOneMeltResult : ISerializationSurrogate
+        {
+            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+            {
+                var melt = (MeltAssayResult)obj;
+                info.AddValue("schema", 1);
+                info.AddValue("DetectorName", melt.DetectorName);
+                info.AddValue("ChannelIndex", melt.ChannelIndex);
+                info.AddValue("WcResults", melt.WcResults);
+            }
+
+            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+            {
+                throw new NotSupportedException();
+            }
         }
     }
 }

@@ -78,6 +78,10 @@ namespace Qualero.LineGene.Models
             {
                 PeakThreshold = info.GetDouble("PeakThreshold");
             }
+            else
+            {
+                PeakThreshold = -1;
+            }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
