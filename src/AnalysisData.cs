@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -78,7 +77,7 @@ namespace Qualero.LineGene.Models
 
         protected AnalysisData(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("AnalysisData diserialize.");
+            AppDebuger.Debug.Out("AnalysisData diserialize.");
             int originSchema = info.GetInt32("schema");
             Intensities = info.GetDictionary<int, double[]>("Intensities");
         }

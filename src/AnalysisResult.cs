@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -262,7 +261,7 @@ namespace Qualero.LineGene.Models
             SerializationInfo info,
             StreamingContext context)
         {
-            Debug.Out("AnalysisResult diserialize.");
+            AppDebuger.Debug.Out("AnalysisResult diserialize.");
             var schema = info.GetInt32("schema");
             _standardResults = info.GetValue<StandardCurveResultCollection>("StandardResults");
             _meltResult = info.GetValue<MeltResult>("MeltResult");

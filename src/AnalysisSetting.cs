@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -121,7 +120,7 @@ namespace Qualero.LineGene.Models
 
         protected AnalysisSetting(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("AnalysisSetting diserialize.");
+            AppDebuger.Debug.Out("AnalysisSetting diserialize.");
             var schema = info.GetInt32("schema");
             _ctSetting = info.GetValue<CtAnalysisSetting>("CtSetting");
             _meltSetting = info.GetValue<MeltAnalysisSetting>("MeltSetting");

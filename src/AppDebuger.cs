@@ -70,22 +70,3 @@ namespace Qualero.LineGene.Models
 		}
 	}
 }
-
-namespace AppDebuger
-{
-	/// <summary>
-	/// 供 using AppDebuger; 的文件以 Debug.Out(...) 调用，转发至 Qualero.LineGene.Models.AppDebuger.Debug
-	/// </summary>
-	public static class Debug
-	{
-		public static void Out(String message)
-		{
-			Qualero.LineGene.Models.AppDebuger.Debug.Out(message);
-		}
-
-		public static void Out(String format, params object[] args)
-		{
-			Qualero.LineGene.Models.AppDebuger.Debug.Out(format, args);
-		}
-	}
-}

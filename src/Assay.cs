@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -279,7 +278,7 @@ namespace Qualero.LineGene.Models
                             SerializationInfo info,
                             StreamingContext context)
         {
-            Debug.Out("Assay diserialize.");
+            AppDebuger.Debug.Out("Assay diserialize.");
             var schema = info.GetInt32("schema");
             _dyeName = info.GetString("DyeName");
             Name = info.GetString("Name");

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -72,7 +71,7 @@ namespace Qualero.LineGene.Models
 
         public bool AreEqual(AssayTask other)
         {
-            Debug.Out("AssayTask.AreEqual called.");
+            AppDebuger.Debug.Out("AssayTask.AreEqual called.");
             if (other == null)
                 return false;
             if (this.ChannelIndex != other.ChannelIndex)
@@ -81,12 +80,12 @@ namespace Qualero.LineGene.Models
                 return false;
             if (this.TaskType != other.TaskType)
             {
-                Debug.Out("TaskType is changed");
+                AppDebuger.Debug.Out("TaskType is changed");
                 return false;
             }
             if (IsNeedKnownConcentration && KnownConcentration != other.KnownConcentration)
             {
-                Debug.Out("KnownConcentration is changed");
+                AppDebuger.Debug.Out("KnownConcentration is changed");
                 return false;
             }
 
@@ -107,7 +106,7 @@ namespace Qualero.LineGene.Models
 
         protected AssayTask(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("AssayTask diserialize.");
+            AppDebuger.Debug.Out("AssayTask diserialize.");
             int schema = info.GetInt32("schema");
 
             this.TaskType = (AssayTaskType)info.GetByte("TaskType");

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {

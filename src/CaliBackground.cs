@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 
 namespace Qualero.LineGene.Models
@@ -62,7 +61,7 @@ namespace Qualero.LineGene.Models
 
         protected CaliBackground(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("CaliBackground diserialize.");
+            AppDebuger.Debug.Out("CaliBackground diserialize.");
 
             int originSchema = info.GetInt32("schema");
             WellCount = info.GetUInt16("WellCount");

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -53,7 +52,7 @@ namespace Qualero.LineGene.Models
 
         protected CaliCrosstalk(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("CaliCrosstalk diserialize.");
+            AppDebuger.Debug.Out("CaliCrosstalk diserialize.");
             int originSchema = info.GetInt32("schema");
             DyeCoes = info.GetValue<DyeCoeCollection>("DyeCoes");
             Gains = info.GetValue<ChannelGainCollection>("Gains");

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -53,7 +52,7 @@ namespace Qualero.LineGene.Models
         #region ISerializable 成员
         protected CaliFlrProportion(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("CaliFlrProportion diserialize.");
+            AppDebuger.Debug.Out("CaliFlrProportion diserialize.");
             int originSchema = info.GetInt32("schema");
             Proportions = info.GetValue<double[]>("Proportions");
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -69,7 +68,7 @@ namespace Qualero.LineGene.Models
 
         protected CaliGain(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("CaliGain diserialize.");
+            AppDebuger.Debug.Out("CaliGain diserialize.");
 
             int originSchema = info.GetInt32("schema");
             Gains = info.GetValue<byte[]>("Gains");

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -102,7 +101,7 @@ namespace Qualero.LineGene.Models
 
         protected Calibration(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("Calibration diserialize.");
+            AppDebuger.Debug.Out("Calibration diserialize.");
             int originSchema = info.GetInt32("schema");
             if (info.GetBoolean("FlrProportionEnabled"))
             {

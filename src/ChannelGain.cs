@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -65,7 +64,7 @@ namespace Qualero.LineGene.Models
 
         protected ChannelGain(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("ChannelGain diserialize.");
+            AppDebuger.Debug.Out("ChannelGain diserialize.");
             int originSchema = info.GetInt32("schema");
             Channel = info.GetByte("Channel");
             MaxGain = info.GetByte("MaxGain");

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -88,7 +87,7 @@ namespace Qualero.LineGene.Models
             SerializationInfo info,
             StreamingContext context)
         {
-            Debug.Out("ChannelConfig diserialize.");
+            AppDebuger.Debug.Out("ChannelConfig diserialize.");
             var schema = info.GetInt32("schema");
             ValidChannelCount = info.GetByte("ValidChannelCount");
             this.Channels = new List<ChannelItemSetting>();
@@ -180,7 +179,7 @@ namespace Qualero.LineGene.Models
             SerializationInfo info,
             StreamingContext context)
         {
-            Debug.Out("ChannelItemConfig diserialize.");
+            AppDebuger.Debug.Out("ChannelItemConfig diserialize.");
             var schema = info.GetInt32("schema");
             Channel = info.GetByte("Channel");
             MinWaveLength = info.GetInt32("MinWaveLength");

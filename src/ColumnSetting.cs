@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -220,7 +219,7 @@ namespace Qualero.LineGene.Models
             SerializationInfo info,
             StreamingContext context)
         {
-            Debug.Out("ChannelConfig diserialize.");
+            AppDebuger.Debug.Out("ChannelConfig diserialize.");
             var schema = info.GetInt32("schema");
             _properties = info.GetValue<StringProperties>("Properties");
             Columns = info.GetValue<ColumnDefCollection>("Fields");

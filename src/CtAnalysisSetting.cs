@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -66,7 +65,7 @@ namespace Qualero.LineGene.Models
 
         protected CtAnalysisSetting(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("CtAnalysisSetting diserialize.");
+            AppDebuger.Debug.Out("CtAnalysisSetting diserialize.");
             var schema = info.GetInt32("schema");
 
             //高版次向低版次兼容支持，反序列化部分共用的要素

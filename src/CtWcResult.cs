@@ -4,7 +4,6 @@ using System.Text;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -49,7 +48,7 @@ namespace Qualero.LineGene.Models
 
         public bool AreEqual(CtWcResult other)
         {
-            Debug.Out("WdAnalysisResult.AreEqual WellIndex="+WellIndex.ToString ());
+            AppDebuger.Debug.Out("WdAnalysisResult.AreEqual WellIndex="+WellIndex.ToString ());
             if (WellIndex != other.WellIndex || ChannelIndex != other.ChannelIndex) return false;
             if (Ct != other.Ct || Concentration != other.Concentration) return false;
             if (!CesModelHelper.AreEqual(FittedCurve, other.FittedCurve)) return false;
@@ -71,7 +70,7 @@ namespace Qualero.LineGene.Models
 
         protected CtWcResult(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("WdAnalysisResult diserialize.");
+            AppDebuger.Debug.Out("WdAnalysisResult diserialize.");
 
             int originSchema = info.GetInt32("schema");
             WellIndex = info.GetInt16("WellIndex");

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -64,7 +63,7 @@ namespace Qualero.LineGene.Models
         private const int schema = 1;
         protected CurrentUserSet(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("CurrentUserSet diserialize.");
+            AppDebuger.Debug.Out("CurrentUserSet diserialize.");
             info.GetInt32("schema");
             this.UserInfo = info.GetValue<UserInfo>("UserInfo");
             UserPermissions = info.GetValue<IList<string>>("UserPermissions");

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Text;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -97,7 +96,7 @@ namespace Qualero.LineGene.Models
 
         protected DyeCoe(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("DyeCoe diserialize.");
+            AppDebuger.Debug.Out("DyeCoe diserialize.");
             int originSchema = info.GetInt32("schema");
             DyeName = info.GetString("DyeName");
             StartTemp = info.GetByte("StartTemp");

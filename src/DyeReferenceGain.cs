@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Runtime.Serialization;
-using AppDebuger;
 using System.Security.Permissions;
 
 namespace Qualero.LineGene.Models
@@ -40,7 +39,7 @@ namespace Qualero.LineGene.Models
 
         protected DyeReferenceGain(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("DyeReferenceGain diserialize.");
+            AppDebuger.Debug.Out("DyeReferenceGain diserialize.");
             int originSchema = info.GetInt32("schema");
             DyeName = info.GetString("DyeName");
             Channel = info.GetByte("Channel");

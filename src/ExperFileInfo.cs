@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 
 namespace Qualero.LineGene.Models
@@ -143,7 +142,7 @@ namespace Qualero.LineGene.Models
         private const int schema = 2;
         protected ExperFileInfo(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("ExperFileInfo diserialize.");
+            AppDebuger.Debug.Out("ExperFileInfo diserialize.");
             info.GetInt32("schema");
             ExperID = info.GetValue<int>("ExperID");
             ExperType = info.GetValue<string>("ExperType");

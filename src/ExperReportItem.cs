@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -124,7 +123,7 @@ namespace Qualero.LineGene.Models
         /// <param name="context">Streaming context.</param>
         protected ExperReportItem(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("ExperReportItem diserialize.");
+            AppDebuger.Debug.Out("ExperReportItem diserialize.");
             int schema = info.GetInt32("schema");
             this.SampleId = info.GetString("SampleId");
             this.DetectorName = info.GetString("DetectorName");

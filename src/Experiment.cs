@@ -5,7 +5,6 @@ using System.Collections;
 using System.Runtime.Serialization;
 
 using Qualero.LineGene.Commons;
-using AppDebuger;
 using System.Runtime.CompilerServices;
 
 namespace Qualero.LineGene.Models
@@ -236,64 +235,64 @@ namespace Qualero.LineGene.Models
         #region ModelHelper
         public bool AreEqual(Experiment other)
         {
-            Debug.Out("Experiment.AreEqual.Properties");
+            AppDebuger.Debug.Out("Experiment.AreEqual.Properties");
             if (!Properties.AreEqual(other.Properties))
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.Program");
+            AppDebuger.Debug.Out("Experiment.AreEqual.Program");
             if (!Program.AreEqual(other.Program))
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.Samples");
+            AppDebuger.Debug.Out("Experiment.AreEqual.Samples");
             if (!Samples.AreEqual(other.Samples))
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.Plate");
+            AppDebuger.Debug.Out("Experiment.AreEqual.Plate");
             if (!Plate.AreEqual(other.Plate))
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.Dyes");
+            AppDebuger.Debug.Out("Experiment.AreEqual.Dyes");
             if (!Dyes.AreEqual(other.Dyes))
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.Detectors");
+            AppDebuger.Debug.Out("Experiment.AreEqual.Detectors");
             if (!Detectors.AreEqual(other.Detectors))
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.ColumnSetting");
+            AppDebuger.Debug.Out("Experiment.AreEqual.ColumnSetting");
             if (!CesModelHelper.AreEqual(ColumnSetting, other.ColumnSetting))
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.RunState");
+            AppDebuger.Debug.Out("Experiment.AreEqual.RunState");
             if (RunState != other.RunState)
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.ScanMethod");
+            AppDebuger.Debug.Out("Experiment.AreEqual.ScanMethod");
             if (!ScanMethod.AreEqual(other.ScanMethod))
             {
                 return false;
             }
-            Debug.Out("Experiment.AreEqual.Calibration");
+            AppDebuger.Debug.Out("Experiment.AreEqual.Calibration");
             if (!Calibration.AreEqual(other.Calibration))
             {
                 return false;
             }
             if (RunState != RunStatus.NotRun)
             {
-                Debug.Out("Experiment.AreEqual.RunInfo");
+                AppDebuger.Debug.Out("Experiment.AreEqual.RunInfo");
                 if (!RunInfo.AreEqual(other.RunInfo))
                 {
                     return false;
                 }
-                Debug.Out("Experiment.AreEqual.RawData");
+                AppDebuger.Debug.Out("Experiment.AreEqual.RawData");
                 if (!RawData.AreEqual(other.RawData))
                 {
                     return false;
@@ -301,12 +300,12 @@ namespace Qualero.LineGene.Models
             }
             if (HasResult())
             {
-                Debug.Out("Experiment.AreEqual.Analysis");
+                AppDebuger.Debug.Out("Experiment.AreEqual.Analysis");
                 if (!CesModelHelper.AreEqual(_analysis, other._analysis))
                 {
                     return false;
                 }
-                Debug.Out("Experiment.AreEqual.Report");
+                AppDebuger.Debug.Out("Experiment.AreEqual.Report");
                 if (!CesModelHelper.AreEqual(_report, other._report))
                 {
                     return false;
@@ -369,7 +368,7 @@ namespace Qualero.LineGene.Models
         /// </summary>
         protected Experiment(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("Experiment diserialize.");
+            AppDebuger.Debug.Out("Experiment diserialize.");
             int dSchema = info.GetInt32("schema");
             Properties = info.GetValue<ExperimentProperty>("Properties");
             Program = info.GetValue<RunProgram>("Program");

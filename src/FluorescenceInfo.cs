@@ -1,4 +1,3 @@
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -75,7 +74,7 @@ namespace Qualero.LineGene.Models
             StreamingContext context)
         {
 
-            Debug.Out("PMTInfo diserialize.");
+            AppDebuger.Debug.Out("PMTInfo diserialize.");
             var schema = info.GetInt32("schema");
             this.SerialNo = info.GetString("SerialNo");
             this.Sensitivity = info.GetInt32("Sensitivity") / 100d;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -134,7 +133,7 @@ namespace Qualero.LineGene.Models
         /// <param name="context">Streaming context.</param>
         protected ReportPrintSetting(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("ReportPrintSetting diserialize.");
+            AppDebuger.Debug.Out("ReportPrintSetting diserialize.");
             info.GetInt32("schema");
             IsDefaultPrinterUsed = info.GetBoolean("IsDefaultPrinterUsed");
             Properties = info.GetValue<StringProperties>("Properties");

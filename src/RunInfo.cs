@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -72,7 +71,7 @@ namespace Qualero.LineGene.Models
 
         protected RunInfo(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("RunInfo diserialize.");
+            AppDebuger.Debug.Out("RunInfo diserialize.");
             var schema = info.GetInt32("schema");
             this.SerialNo = info.GetString("SerialNo");
             this.StartTime = info.GetDateTime("StartTime");

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -93,7 +92,7 @@ namespace Qualero.LineGene.Models
             SerializationInfo info,
             StreamingContext context)
         {
-            Debug.Out("ScanMethod diserialize.");
+            AppDebuger.Debug.Out("ScanMethod diserialize.");
             var schema = info.GetInt32("schema");
             this.IsScanAll = info.GetBoolean("IsScanAll");
             this.LineScanFlag = info.GetInt32("LineScanFlag");

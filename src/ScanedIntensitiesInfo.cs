@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using AppDebuger;
 using Qualero.LineGene.Commons;
 
 
@@ -55,7 +54,7 @@ namespace Qualero.LineGene.Models
         private const int schema = 1;
         protected ScanedIntensitiesInfo(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("ScanedIntensitiesInfo diserialize.");
+            AppDebuger.Debug.Out("ScanedIntensitiesInfo diserialize.");
             info.GetInt32("schema");
             this.StepIndex = info.GetInt32("StepIndex");
             this.Intensities = ArrayHelper.Convert2(info.GetValue<double[, ]>("Intensities"));

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Qualero.LineGene.Commons;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -78,7 +77,7 @@ namespace Qualero.LineGene.Models
 
         protected StandardCurveResult(SerializationInfo info, StreamingContext context)
         { 
-            Debug.Out("StandardCurveResult diserialize.");
+            AppDebuger.Debug.Out("StandardCurveResult diserialize.");
 
             int originSchema = info.GetInt32("schema");
             DetectorName = info.GetString("DetectorName");

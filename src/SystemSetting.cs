@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -91,7 +90,7 @@ namespace Qualero.LineGene.Models
             SerializationInfo info,
             StreamingContext context)
         {
-            Debug.Out("SystemConfig diserialize.");
+            AppDebuger.Debug.Out("SystemConfig diserialize.");
             var schema = info.GetInt32("schema");
             Channel = info.GetValue<ChannelSetting>("Channel");
             Properties = info.GetValue<StringProperties>("Properties");

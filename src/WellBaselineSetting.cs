@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Runtime.Serialization;
-using AppDebuger;
 
 namespace Qualero.LineGene.Models
 {
@@ -51,7 +50,7 @@ namespace Qualero.LineGene.Models
 
         protected WellBaselineSetting(SerializationInfo info, StreamingContext context)
         {
-            Debug.Out("WellBaselineSetting diserialize.");
+            AppDebuger.Debug.Out("WellBaselineSetting diserialize.");
             var schema = info.GetInt32("schema");
 
             WellIndex = info.GetInt16("WellIndex");
