@@ -10,7 +10,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J6: 分析设置与结果的查找和清除。
+    /// 分析设置与结果的查找和清除。
     /// </summary>
     public class AnalysisLookupTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J16: 类型名称绑定器 MySerializationBinder。
+    /// 类型名称绑定器 MySerializationBinder。
     /// </summary>
     public class BinderTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J12: 校正数据和每孔数据：设置的值读回不变，副本与读回的对象相等，改动一个值后不等。
+    /// 校正数据和每孔数据：设置的值读回不变，副本与读回的对象相等，改动一个值后不等。
     /// </summary>
     public class CalibrationTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J9: 列设置、自定义列、列值的解析与格式化、样品的列值。
+    /// 列设置、自定义列、列值的解析与格式化、样品的列值。
     /// 所有用到静态 ColumnHelper.ColumnSetting 的测试都在本类中（xunit 并行运行不同的类）。
     /// </summary>
     public class ColumnTests

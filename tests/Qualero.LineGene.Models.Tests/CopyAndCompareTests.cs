@@ -11,7 +11,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J4: 模型的复制与比较。
+    /// 模型的复制与比较。
     /// </summary>
     public class CopyAndCompareTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J1: 实验文件的保存、加载和类型识别。
+    /// 实验文件的保存、加载和类型识别。
     /// </summary>
     public class ExperimentFileTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J3: 建立实验及其查询。
+    /// 建立实验及其查询。
     /// </summary>
     public class ExperimentSetupTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J8: 基因研究（相对定量实验的汇总）。
+    /// 基因研究（相对定量实验的汇总）。
     /// </summary>
     public class GeneStudyTests
     {

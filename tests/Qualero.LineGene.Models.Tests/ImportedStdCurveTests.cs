@@ -11,7 +11,7 @@ using Old = Qualero.LineGene.Models.DiscardModels;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J7: 导入的标准曲线。
+    /// 导入的标准曲线。
     /// </summary>
     public class ImportedStdCurveTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J13: 仪器地址、仪器特性及其检查。
+    /// 仪器地址、仪器特性及其检查。
     /// </summary>
     public class InstrumentTests
     {

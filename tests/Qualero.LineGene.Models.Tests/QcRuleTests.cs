@@ -6,7 +6,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J10: 质控规则及其设置。
+    /// 质控规则及其设置。
     /// </summary>
     public class QcRuleTests
     {

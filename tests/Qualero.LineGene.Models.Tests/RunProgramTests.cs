@@ -6,7 +6,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J11: 运行程序（阶段、步骤、反射温度）、温度记录的合并和运行时信息。
+    /// 运行程序（阶段、步骤、反射温度）、温度记录的合并和运行时信息。
     /// </summary>
     public class RunProgramTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J5: 运行状态与结果可用性。
+    /// 运行状态与结果可用性。
     /// </summary>
     public class RunStateTests
     {

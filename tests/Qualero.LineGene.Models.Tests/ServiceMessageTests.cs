@@ -7,7 +7,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J14: 服务消息的克隆、比较与序列化往返。
+    /// 服务消息的克隆、比较与序列化往返。
     /// </summary>
     public class ServiceMessageTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J2: 设置与校正文件（ModelFileHelper 登记的其余12种模型）。
+    /// 设置与校正文件（ModelFileHelper 登记的其余12种模型）。
     /// </summary>
     public class SettingsFileTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Qualero.LineGene.Models.Tests
 {
     /// <summary>
-    /// J15: 浓度的格式化与规整、任务名称和模型文件加载异常的本地化文本。
+    /// 浓度的格式化与规整、任务名称和模型文件加载异常的本地化文本。
     /// </summary>
     public class TextTests
     {
