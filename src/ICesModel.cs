@@ -147,20 +147,20 @@ namespace Qualero.LineGene.Models
 		/// <returns></returns>
 		public static T CloneWithBfs<T>(T obj)
 		{
-			var srSelSteps = new BinaryFormatter();
+			var serializer = new BinaryFormatter();
 
 			T ret;
 
 			using (var ms1 = new MemoryStream())
 			{
 				//序列化到内存
-				srSelSteps.Serialize(ms1, obj);
+				serializer.Serialize(ms1, obj);
 
 				//重置为0
 				ms1.Position = 0;
 
 				//从内存中反序列化
-				ret = (T)srSelSteps.Deserialize(ms1);
+				ret = (T)serializer.Deserialize(ms1);
 
 			}
 

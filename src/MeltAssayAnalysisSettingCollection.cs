@@ -38,11 +38,11 @@ namespace Qualero.LineGene.Models
         #endregion
         public MeltAssayAnalysisSetting Find(Assay assay,ExperimentType experimentType)
         {
-            var getakms = from x in this
+            var matchingSettings = from x in this
                         where x.DetectorName == assay.Detector.Name &&
                         x.ChannelIndex == assay.ChannelIndex
                         select x;
-            var temp = getakms.ToList();
+            var temp = matchingSettings.ToList();
             if (temp.Count == 0)
             {
                 return null;

@@ -48,9 +48,9 @@ namespace Qualero.LineGene.Models.DiscardModels
         // 深拷贝。
         public ImportedStdCurveItem DeepClone()
         {
-            var obj = (ImportedStdCurveItem)MemberwiseClone();
-            obj.Intensities = ArrayHelper.DeepClone(Intensities);
-            return obj;
+            var clone = (ImportedStdCurveItem)MemberwiseClone();
+            clone.Intensities = ArrayHelper.DeepClone(Intensities);
+            return clone;
         }
 
         private const int schema = 3; // 序列化格式版本号。

@@ -26,9 +26,9 @@ namespace Qualero.LineGene.Models.DiscardModels
         // 深拷贝。
         public ImportedStdCurveUsedCollection DeepClone()
         {
-            var obj = new ImportedStdCurveUsedCollection();
-            this.InternalClone(obj);
-            return obj;
+            var clone = new ImportedStdCurveUsedCollection();
+            this.InternalClone(clone);
+            return clone;
         }
 
         // 是否内容相同。
