@@ -40,7 +40,7 @@ namespace Qualero.LineGene.Models
         public static T DeepClone<T>(ICesModel<T> source) where T:class
         {
             if (source == null)
-                return null as T;
+                return null;
             return source.DeepClone();
         }
         #endregion

@@ -44,7 +44,7 @@ namespace Qualero.LineGene.Models
         public virtual void Save(T data)
         {
             var serializer = new ModelSerializer<T>(this.ModelFlag);
-            serializer.Save(this.FilePath, data, (StringProperties)null);
+            serializer.Save(this.FilePath, data, null);
             this.SetFileName(data as IWithFileName);
         }
     }

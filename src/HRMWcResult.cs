@@ -131,7 +131,7 @@ namespace Qualero.LineGene.Models
             info.AddValue("AlignedData", this.AlignedData);
             info.AddValue("DifferenceData", this.DifferenceData);
             info.AddValue("TempData", this.TempData);
-            info.AddValue("Genotype", (byte)(int)this.Genotype);
+            info.AddValue("Genotype", (byte)this.Genotype);
         }
 
 
