@@ -163,8 +163,7 @@ namespace Qualero.LineGene.Models
                 return value;
             }
 
-            object obj = clmnDef.Parse(value);
-            return string.Format(format, obj);
+            return string.Format(format, clmnDef.Parse(value));
         }
 
         /// <summary>

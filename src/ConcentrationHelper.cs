@@ -19,8 +19,7 @@ namespace Qualero.LineGene.Models
         {
             if (concentration == 0)
                 return "0";
-            var t = concentration.ToString("0.00e+00");
-            return t;
+            return concentration.ToString("0.00e+00");
         }
         public static double NormalizeConcentration(double concentration)
         {
@@ -28,8 +27,7 @@ namespace Qualero.LineGene.Models
                 concentration = MinConcentration;
             else if (concentration > MaxConcentration)
                 concentration = MaxConcentration;
-            var t = Format(concentration);
-            return double.Parse(t);
+            return double.Parse(Format(concentration));
         }
     }
 }
