@@ -196,8 +196,8 @@ namespace Qualero.LineGene.Models
 			}
 			else
 			{
-				this.ChannelTemp = new double[8];
-				for (int i = 0; i < 8; i++)
+				this.ChannelTemp = new double[AppConsts.ChannelCount];
+				for (int i = 0; i < AppConsts.ChannelCount; i++)
 				{
 					this.ChannelTemp[i] = this.Temp;
 				}
