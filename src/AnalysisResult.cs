@@ -186,7 +186,7 @@ namespace Qualero.LineGene.Models
 
         #endregion ctor
 
-        #region ICesModel users
+        #region ICesModel Members
 
         /// <summary>
         /// 判断是否和另一个对象相等
@@ -250,9 +250,9 @@ namespace Qualero.LineGene.Models
             return result;
         }
 
-        #endregion ICesModel users
+        #endregion ICesModel Members
 
-        #region ISerializable Users
+        #region ISerializable Members
 
         /// <summary>
         /// 反序列化的构造方法
@@ -313,6 +313,6 @@ namespace Qualero.LineGene.Models
             info.AddValue("HRMResult", _HRMResult);
         }
 
-        #endregion ISerializable Users
+        #endregion ISerializable Members
     }
 }

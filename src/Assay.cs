@@ -224,7 +224,7 @@ namespace Qualero.LineGene.Models
 
         #endregion ctor
 
-        #region ICesModel users
+        #region ICesModel Members
 
         /// <summary>
         /// 判断是否和另一个对象相等
@@ -267,9 +267,9 @@ namespace Qualero.LineGene.Models
             return result;
         }
 
-        #endregion ICesModel users
+        #endregion ICesModel Members
 
-        #region ISerializable Users
+        #region ISerializable Members
 
         /// <summary>
         /// 反序列化构造方法
@@ -322,7 +322,7 @@ namespace Qualero.LineGene.Models
             info.AddValue("QualityTemp", QualityTemp);
         }
 
-        #endregion ISerializable Users
+        #endregion ISerializable Members
 
         #region others
 

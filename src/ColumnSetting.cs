@@ -180,7 +180,7 @@ namespace Qualero.LineGene.Models
 
         #endregion ctor
 
-        #region ICesModel users
+        #region ICesModel Members
 
         /// <summary>
         /// 判断是否和另一个对象相等
@@ -208,9 +208,9 @@ namespace Qualero.LineGene.Models
             return result;
         }
 
-        #endregion ICesModel users
+        #endregion ICesModel Members
 
-        #region ISerializable Users
+        #region ISerializable Members
 
         /// <summary>
         /// 反序列化的构造方法
@@ -237,7 +237,7 @@ namespace Qualero.LineGene.Models
             info.AddValue("Fields", Columns);
         }
 
-        #endregion ISerializable Users
+        #endregion ISerializable Members
 
         #region others
 
