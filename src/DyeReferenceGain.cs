@@ -25,6 +25,7 @@ namespace Qualero.LineGene.Models
         public bool AreEqual(DyeReferenceGain other)
         {
             if (DyeName != other.DyeName) return false;
+            if (Channel != other.Channel) return false;
             if (Gain != other.Gain) return false;
             return true;
         }

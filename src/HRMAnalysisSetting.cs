@@ -45,6 +45,10 @@ namespace Qualero.LineGene.Models
 
         public bool AreEqual(HRMAnalysisSetting other)
         {
+            if (this.ReferenceWellIndex != other.ReferenceWellIndex)
+            {
+                return false;
+            }
             if (this.MultiPeakEnabled != other.MultiPeakEnabled)
             {
                 return false;

@@ -60,7 +60,8 @@ namespace Qualero.LineGene.Models
         public bool AreEqual(HRMAssayResult other)
         {
             if (this.DetectorName != other.DetectorName
-                || this.ChannelIndex != other.ChannelIndex)
+                || this.ChannelIndex != other.ChannelIndex
+                || this.PeakThreshold != other.PeakThreshold)
             {
                 return false;
             }

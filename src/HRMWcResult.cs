@@ -63,7 +63,10 @@ namespace Qualero.LineGene.Models
         {
             if (this.WellIndex != other.WellIndex
                 || this.DetectorName != other.DetectorName
-                || this.ChannelIndex != other.ChannelIndex)
+                || this.ChannelIndex != other.ChannelIndex
+                || this.Genotype != other.Genotype
+                || !this.DifferenceData.AreEqual(other.DifferenceData)
+                || !this.TempData.AreEqual(other.TempData))
             {
                 return false;
             }

@@ -43,7 +43,7 @@ namespace Qualero.LineGene.Models
 
         public bool AreEqual(MeltAssayResult other)
         {
-            if (DetectorName != other.DetectorName || ChannelIndex != other.ChannelIndex)
+            if (DetectorName != other.DetectorName || ChannelIndex != other.ChannelIndex || PeakThreshold != other.PeakThreshold)
             {
                 return false;
             }

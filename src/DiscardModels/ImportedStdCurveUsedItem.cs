@@ -20,6 +20,7 @@ namespace Qualero.LineGene.Models.DiscardModels
         {
             if (DetectorName != other.DetectorName
                 || ChannelIndex != other.ChannelIndex
+                || AssayName != other.AssayName
                 || ImportedCurveIndex != other.ImportedCurveIndex)
             {
                 return false;
