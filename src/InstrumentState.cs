@@ -89,7 +89,11 @@ namespace Qualero.LineGene.Models
         /// <returns>Clone出来的对象</returns>
         public InstrumentState DeepClone()
         {
-            return (InstrumentState)this.MemberwiseClone();
+            var clone = (InstrumentState)this.MemberwiseClone();
+            clone.ConnectedAddress = CesModelHelper.DeepClone(this.ConnectedAddress);
+            clone.PMT = CesModelHelper.DeepClone(this.PMT);
+            clone.InstFeature = CesModelHelper.DeepClone(this.InstFeature);
+            return clone;
         }
 
         /// <summary>
@@ -105,11 +109,11 @@ namespace Qualero.LineGene.Models
             }
 
             return this.IsConnected == other.IsConnected &&
-                   ReferenceEquals(ConnectedAddress, other.ConnectedAddress) &&
+                   CesModelHelper.AreEqual(ConnectedAddress, other.ConnectedAddress) &&
                    this.IsKeepAlive == other.IsKeepAlive &&
                    this.HasRunMinutes == other.HasRunMinutes &&
                    this.SerialNo == other.SerialNo &&
-                   ReferenceEquals(PMT, other.PMT) &&
+                   CesModelHelper.AreEqual(PMT, other.PMT) &&
                    this.IsDrying == other.IsDrying &&
                    this.IsBusy == other.IsBusy &&
                    this.IsNeedDry == other.IsNeedDry &&

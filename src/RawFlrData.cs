@@ -153,7 +153,8 @@ namespace Qualero.LineGene.Models
                 Intensities = this.Intensities.DeepClone(),
                 RawIntensities = this.RawIntensities.DeepClone(),
                 IsCalibrated = this.IsCalibrated.DeepClone(),
-                ChannelTemp = this.ChannelTemp.DeepClone()
+                ChannelTemp = this.ChannelTemp.DeepClone(),
+                AllStepIntensities = CesModelHelper.DeepClone(this.AllStepIntensities)
             };
             return ret;
         }
