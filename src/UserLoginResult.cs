@@ -83,9 +83,10 @@ namespace Qualero.LineGene.Models
             if (!CesModelHelper.AreEqual(this.CurrentUserSet, other.CurrentUserSet)) { return false; }
             if (this.AvailableInstruments == null || other.AvailableInstruments == null) { return this.AvailableInstruments == other.AvailableInstruments; }
             if (this.AvailableInstruments.Count() != other.AvailableInstruments.Count()) { return false; }
-            for (int i = 0; i < this.AvailableInstruments.Count(); i++)
+            foreach (KeyValuePair<string, InstrumentState> des in this.AvailableInstruments)
             {
-                if (!this.AvailableInstruments.ElementAt(i).Equals(other.AvailableInstruments.ElementAt(i)))
+                InstrumentState state;
+                if (!other.AvailableInstruments.TryGetValue(des.Key, out state) || !CesModelHelper.AreEqual(des.Value, state))
                 { return false; }
             }
             return true;
