@@ -104,6 +104,10 @@ namespace Qualero.LineGene.Models
                 ConfidenceLevel = info.GetDouble("ConfidenceLevel");
                 StandardDeviations = info.GetByte("StandardDeviations");
             }
+            else
+            {
+                StandardDeviations = 1;
+            }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)

@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
 namespace Qualero.LineGene.Models
 {
 	[Serializable]
-	public class RuntimeInfo
+	public class RuntimeInfo : ISerializable
 	{
 		/// <summary>
 		/// 内部数据模型当前版本

@@ -234,7 +234,7 @@ namespace Qualero.LineGene.Models
             this.WcResults = info.GetValue<CtWcResultCollection>("WcResults");
             this.RqSetting = info.GetValue<RqAnalysisSetting>("RqSetting");
             AssociateRelatedObjects(this);
-            this.DetectorCount = Wells.SelectMany(x => x.FindAssayTasks(r => true).Select(y => y.Detector)).Distinct().Count();
+            this.DetectorCount = Detectors.Count;
             this.SampleCount = Wells.Where(x => x.SampleId != null).Select(x => x.SampleId).Distinct().Count();
         }
 
