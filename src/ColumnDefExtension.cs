@@ -82,6 +82,8 @@ namespace Qualero.LineGene.Models
                     {
                         return Color.FromArgb(255, Convert.ToInt32(value.Substring(1, 1) + value.Substring(1, 1), 16), Convert.ToInt32(value.Substring(2, 1) + value.Substring(2, 1), 16), Convert.ToInt32(value.Substring(3, 1) + value.Substring(3, 1), 16));
                     }
+
+                    return Color.FromName(value);
                 }
                 else
                 {
